@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Zaltavan.School.EntityFrameworkCore;
+
+namespace Zaltavan.School.Migrations
+{
+    [DbContext(typeof(SchoolDbContext))]
+    [Migration("20210402200032_Upgraded_To_abp_v4.3.0-rc.1")]
+    public partial class Upgraded_To_abp_v430rc1 : Migration
+    {
+    }
+}

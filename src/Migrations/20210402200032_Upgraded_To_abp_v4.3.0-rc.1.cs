@@ -1,0 +1,11 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Zaltavan.School.Migrations
+{
+    /// <inheritdoc />
+    public partial class Upgraded_To_abp_v430rc1 : Migration
+    {
+    }
+}

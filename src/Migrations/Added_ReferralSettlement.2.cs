@@ -1,0 +1,10 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Zaltavan.School.Migrations
+{
+    public partial class Added_ReferralSettlement : Migration
+    {
+    }
+}

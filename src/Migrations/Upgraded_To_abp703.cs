@@ -1,0 +1,32 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Zaltavan.School.EntityFrameworkCore;
+
+#nullable disable
+
+namespace Zaltavan.School.Migrations
+{
+    public partial class Upgraded_To_abp703 : Migration
+    {
+        /// <summary>
+        /// Reverses this upgrade step: removes the four tables it adds and the home-page flag on
+        /// content pages; any rows or flag values stored in them are lost.
+        /// </summary>
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropTable(
+                name: "SchoolFeatureGroups");
+            migrationBuilder.DropTable(
+                name: "SchoolFeatures");
+            migrationBuilder.DropTable(
+                name: "SchoolLocalizationResources");
+            migrationBuilder.DropTable(
+                name: "SchoolLocalizationTexts");
+            // Only the column goes; the CmsPages table and its other data stay.
+            migrationBuilder.DropColumn(
+                name: "IsHomePage",
+                table: "CmsPages");
+        }
+    }
+}

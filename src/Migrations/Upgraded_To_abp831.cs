@@ -1,0 +1,33 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Zaltavan.School.Migrations;
+
+/// <inheritdoc />
+public partial class Upgraded_To_abp831 : Migration
+{
+    /// <inheritdoc />
+    protected override void Down(MigrationBuilder migrationBuilder)
+    {
+        // Dropping these tables deletes their rows; rolling back loses any FAQ and user-marked
+        // data with no way to restore it here.
+        migrationBuilder.DropTable(
+            name: "CmsFaqQuestions");
+
+        migrationBuilder.DropTable(
+            name: "CmsFaqSections");
+
+        migrationBuilder.DropTable(
+            name: "CmsUserMarkedItems");
+
+        // Dropping the columns discards each row's stored regex and approval flags.
+        migrationBuilder.DropColumn(
+            name: "IsRegex",
+            table: "CmsShortenedUrls");
+
+        migrationBuilder.DropColumn(
+            name: "IsApproved",
+            table: "CmsComments");
+    }
+}
