@@ -36,7 +36,7 @@ namespace Zaltavan.School.Classes
                 {
                     ClassStaff = x,
                     Class = dbContext.Classes.FirstOrDefault(c => c.Id == x.ClassId),
-                    Staff = dbContext.Staff.FirstOrDefault(s => s.Id == x.StaffId),
+                    Staff = dbContext.Staffs.FirstOrDefault(s => s.Id == x.StaffId),
                 }).FirstOrDefault()!;
         }
 
@@ -75,7 +75,7 @@ namespace Zaltavan.School.Classes
             return from classStaff in (await GetDbSetAsync())
                    join @class in (await GetDbContextAsync()).Classes on classStaff.ClassId equals @class.Id into classes
                    from @class in classes.DefaultIfEmpty()
-                   join staff in (await GetDbContextAsync()).Staff on classStaff.StaffId equals staff.Id into staffJoin
+                   join staff in (await GetDbContextAsync()).Staffs on classStaff.StaffId equals staff.Id into staffJoin
                    from staff in staffJoin.DefaultIfEmpty()
                    select new ClassStaffWithNavigationProperties
                    {

@@ -11,7 +11,6 @@ using Volo.Abp.EntityFrameworkCore;
 using Zaltavan.School.EntityFrameworkCore;
 using Zaltavan.School.Students;
 using System.Linq.Expressions;
-using Volo.Abp.Linq;
 
 namespace Zaltavan.School.Contacts
 {

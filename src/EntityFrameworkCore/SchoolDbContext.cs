@@ -17,8 +17,6 @@ using Volo.Abp.Gdpr;
 using Volo.Abp.Gdpr.EntityFrameworkCore;
 using Volo.Abp.EntityFrameworkCore.DistributedEvents;
 using Volo.CmsKit.EntityFrameworkCore;
-using Volo.Abp.Identity.Pro.EntityFrameworkCore;
-using Volo.Abp.OpenIddict.Pro.EntityFrameworkCore;
 using Zaltavan.School.Terms;
 using Zaltavan.School.Salaries;
 using Zaltavan.School.Students;
@@ -38,6 +36,9 @@ using Zaltavan.School.RewardPoints;
 using Zaltavan.School.Referrals;
 using Zaltavan.School.Ages;
 using Zaltavan.School.SchoolGrades;
+using Zaltavan.School.Users;
+using Volo.Abp.Identity;
+using Volo.Abp.EntityFrameworkCore.Modeling;
 
 namespace Zaltavan.School.EntityFrameworkCore;
 
@@ -100,6 +101,7 @@ public class SchoolDbContext : AbpDbContext<SchoolDbContext>, IHasEventInbox, IH
     public DbSet<AppFileDescriptor> AppFileDescriptors { get; set; }
     public DbSet<Age> Ages { get; set; } //年龄段
     public DbSet<SchoolGrade> SchoolGrades { get; set; } //关联校区年级
+    public DbSet<AppUser> AppUsers { get; set; }
 
     public SchoolDbContext(DbContextOptions<SchoolDbContext> options)
         : base(options)
@@ -141,5 +143,12 @@ public class SchoolDbContext : AbpDbContext<SchoolDbContext>, IHasEventInbox, IH
 
         /* Configure your own tables/entities inside here */
         builder.ConfigureSchool();
+
+        // The application's users share the identity module's user table.
+        builder.Entity<AppUser>(b =>
+        {
+            b.ToTable(AbpIdentityDbProperties.DbTablePrefix + "Users");
+            b.ConfigureByConvention();
+        });
     }
 }

@@ -74,7 +74,7 @@ namespace Zaltavan.School.Follows
             return from follow in (await GetDbSetAsync())
                 join followUpWay in (await GetDbContextAsync()).FollowUpWays on follow.FollowUpWayId equals followUpWay.Id into followUpWays
                 from followUpWay in followUpWays.DefaultIfEmpty()
-                join followStatus in (await GetDbContextAsync()).FollowStatus on follow.FollowStatusId equals followStatus.Id into followStatuses
+                join followStatus in (await GetDbContextAsync()).FollowStatuses on follow.FollowStatusId equals followStatus.Id into followStatuses
                 from followStatus in followStatuses.DefaultIfEmpty()
                 join student in (await GetDbContextAsync()).Students on follow.StudentId equals student.Id into students
                 from student in students.DefaultIfEmpty()

@@ -1,0 +1,8 @@
+namespace Zaltavan.School.Approvals;
+
+public enum LeaveSchoolType
+{
+    Temporary,
+    Permanent,
+    Other
+}

@@ -1,0 +1,9 @@
+namespace Zaltavan.School.Approvals;
+
+public enum LeaveStatus
+{
+    Pending,
+    OnLeave,
+    Returned,
+    Cancelled
+}

@@ -1,0 +1,6 @@
+namespace Zaltavan.School.Approvals;
+
+public class LeaveWithNavigationProperties
+{
+    public Leave Leave { get; set; }
+}

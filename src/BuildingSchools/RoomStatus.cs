@@ -1,0 +1,9 @@
+namespace Zaltavan.School.BuildingSchools;
+
+public enum RoomStatus
+{
+    Available,
+    InUse,
+    UnderMaintenance,
+    Closed
+}

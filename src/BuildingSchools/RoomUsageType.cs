@@ -1,0 +1,9 @@
+namespace Zaltavan.School.BuildingSchools;
+
+public enum RoomUsageType
+{
+    Classroom,
+    Dormitory,
+    Office,
+    Other
+}

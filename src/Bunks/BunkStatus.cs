@@ -1,0 +1,9 @@
+namespace Zaltavan.School.Bunks;
+
+public enum BunkStatus
+{
+    Vacant,
+    Occupied,
+    Reserved,
+    Unavailable
+}

@@ -1,0 +1,8 @@
+namespace Zaltavan.School.Common;
+
+public enum Gender
+{
+    Unknown,
+    Male,
+    Female
+}

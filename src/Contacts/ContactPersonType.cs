@@ -1,0 +1,9 @@
+namespace Zaltavan.School.Contacts;
+
+public enum ContactPersonType
+{
+    Father,
+    Mother,
+    Guardian,
+    Other
+}

@@ -1,0 +1,9 @@
+namespace Zaltavan.School.Follows;
+
+public enum RecordType
+{
+    Text,
+    Audio,
+    Image,
+    Other
+}

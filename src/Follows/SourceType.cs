@@ -1,0 +1,9 @@
+namespace Zaltavan.School.Follows;
+
+public enum SourceType
+{
+    Online,
+    Offline,
+    Referral,
+    Other
+}

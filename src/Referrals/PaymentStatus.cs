@@ -1,0 +1,8 @@
+namespace Zaltavan.School.Referrals;
+
+public enum PaymentStatus
+{
+    Pending,
+    Paid,
+    Refunded
+}

@@ -1,0 +1,9 @@
+namespace Zaltavan.School.Referrals;
+
+public enum ReferralType
+{
+    Student,
+    Parent,
+    Staff,
+    Other
+}

@@ -1,0 +1,8 @@
+namespace Zaltavan.School.Referrals;
+
+public enum SettlementStatus
+{
+    Unsettled,
+    Settled,
+    Cancelled
+}

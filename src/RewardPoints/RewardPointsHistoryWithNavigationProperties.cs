@@ -1,0 +1,6 @@
+namespace Zaltavan.School.RewardPoints;
+
+public class RewardPointsHistoryWithNavigationProperties
+{
+    public RewardPointsHistory RewardPointsHistory { get; set; }
+}

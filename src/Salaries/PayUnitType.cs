@@ -1,0 +1,8 @@
+namespace Zaltavan.School.Salaries;
+
+public enum PayUnitType
+{
+    Fixed,
+    Variable,
+    Other
+}

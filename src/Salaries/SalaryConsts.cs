@@ -1,0 +1,11 @@
+namespace Zaltavan.School.Salaries;
+
+public static class SalaryConsts
+{
+    private const string DefaultSorting = "{0}Name asc";
+
+    public static string GetDefaultSorting(bool withEntityName)
+    {
+        return string.Format(DefaultSorting, withEntityName ? "Salary." : string.Empty);
+    }
+}

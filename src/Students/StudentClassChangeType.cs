@@ -1,0 +1,8 @@
+namespace Zaltavan.School.Students;
+
+public enum StudentClassChangeType
+{
+    CheckIn,
+    CheckOut,
+    Transfer
+}

@@ -1,0 +1,8 @@
+namespace Zaltavan.School.Students;
+
+public enum StudentProcessStatus
+{
+    Pending,
+    InProgress,
+    Completed
+}

@@ -1,0 +1,8 @@
+namespace Zaltavan.School.Terms;
+
+public enum TermType
+{
+    Semester,
+    Quarter,
+    Month
+}

@@ -1,0 +1,8 @@
+namespace Zaltavan.School.Terms;
+
+public class TermWithNavigationProperties
+{
+    public Term Term { get; set; }
+
+    public TermMeasureUnit TermMeasureUnit { get; set; }
+}
