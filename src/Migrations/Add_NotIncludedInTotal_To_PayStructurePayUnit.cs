@@ -6,6 +6,7 @@ using Zaltavan.School.EntityFrameworkCore;
 
 namespace Zaltavan.School.Migrations
 {
+    /// <inheritdoc />
     [DbContext(typeof(SchoolDbContext))]
     [Migration("20210908155811_Add_NotIncludedInTotal_To_PayStructurePayUnit")]
     public partial class Add_NotIncludedInTotal_To_PayStructurePayUnit : Migration

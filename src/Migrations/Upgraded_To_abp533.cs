@@ -1,9 +1,20 @@
 using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Zaltavan.School.EntityFrameworkCore;
 
 namespace Zaltavan.School.Migrations
 {
+    [DbContext(typeof(SchoolDbContext))]
+    [Migration("20220715120000_Upgraded_To_abp533")]
     public partial class Upgraded_To_abp533 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // The CMS kit and GDPR tables and the column that Down names belong to framework modules
+            // whose shape no file of this project shows, so Up holds no step for them.
+        }
+
         /// <summary>
         /// Reverting this migration deletes every poll, vote and data-privacy row, so those records
         /// cannot be recovered by re-applying Up.

@@ -11,5 +11,10 @@ namespace Zaltavan.School.Migrations
     /// <inheritdoc />
     public partial class Upgraded_To_abp600 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // No file of this project shows a step of this upgrade, so Up holds none.
+        }
     }
 }

@@ -7,8 +7,17 @@ using Zaltavan.School.EntityFrameworkCore;
 
 namespace Zaltavan.School.Migrations
 {
+    [DbContext(typeof(SchoolDbContext))]
+    [Migration("20230301120000_Upgraded_To_abp703")]
     public partial class Upgraded_To_abp703 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // The feature and localization tables and the CmsPages column that Down names belong to
+            // framework modules whose shape no file of this project shows, so Up holds no step for them.
+        }
+
         /// <summary>
         /// Reverses this upgrade step: removes the four tables it adds and the home-page flag on
         /// content pages; any rows or flag values stored in them are lost.

@@ -1,12 +1,23 @@
 using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Zaltavan.School.EntityFrameworkCore;
 
 #nullable disable
 
 namespace Zaltavan.School.Migrations;
 
 /// <inheritdoc />
+[DbContext(typeof(SchoolDbContext))]
+[Migration("20240915120000_Upgraded_To_abp831")]
 public partial class Upgraded_To_abp831 : Migration
 {
+    /// <inheritdoc />
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+        // The CMS kit tables and columns that Down names belong to a framework module whose shape
+        // no file of this project shows, so Up holds no step for them.
+    }
+
     /// <inheritdoc />
     protected override void Down(MigrationBuilder migrationBuilder)
     {

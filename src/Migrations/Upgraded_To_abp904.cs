@@ -12,5 +12,10 @@ namespace Zaltavan.School.Migrations
     [Migration("20250205051926_Upgraded_To_abp9.0.4")]
     public partial class Upgraded_To_abp904 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // No file of this project shows a step of this upgrade, so Up holds none.
+        }
     }
 }

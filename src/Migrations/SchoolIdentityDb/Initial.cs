@@ -1,12 +1,23 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
+using Zaltavan.School.EntityFrameworkCore;
 
 #nullable disable
 
 namespace Zaltavan.School.Migrations.SchoolIdentityDb
 {
     /// <inheritdoc />
+    [DbContext(typeof(SchoolIdentityDbContext))]
+    [Migration("20210201171557_Initial")]
     public partial class Initial : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // The identity tables that Down names belong to the identity module, whose table shape no
+            // file of this project shows, so Up holds no step for them.
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
