@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -33,6 +34,14 @@ public abstract class SchoolTestBase : IDisposable
     protected T GetRequiredService<T>() where T : notnull => _scope.ServiceProvider.GetRequiredService<T>();
 
     protected object GetRequiredService(Type type) => _scope.ServiceProvider.GetRequiredService(type);
+
+    /// <summary>Adds a row through SchoolDbContext and saves it.</summary>
+    protected async Task<T> AddAsync<T>(T entity) where T : class
+    {
+        DbContext.Add(entity);
+        await DbContext.SaveChangesAsync();
+        return entity;
+    }
 
     protected static IAbpApplicationWithInternalServiceProvider StartApplication(IDictionary<string, string?> settings)
     {

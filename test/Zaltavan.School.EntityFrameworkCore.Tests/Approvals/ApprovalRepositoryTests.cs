@@ -8,19 +8,12 @@ namespace Zaltavan.School.Approvals;
 
 public class ApprovalRepositoryTests : SchoolTestBase
 {
-    private async Task<T> Add<T>(T entity) where T : class
-    {
-        DbContext.Add(entity);
-        await DbContext.SaveChangesAsync();
-        return entity;
-    }
-
     [Fact]
     public async Task Leave_queries_filter_on_reason()
     {
         var repository = GetRequiredService<ILeaveRepository>();
-        var flu = await Add(new Leave { Number = "L-1", Reason = "flu" });
-        await Add(new Leave { Number = "L-2", Reason = "trip" });
+        var flu = await AddAsync(new Leave { Number = "L-1", Reason = "flu" });
+        await AddAsync(new Leave { Number = "L-2", Reason = "trip" });
 
         Assert.Equal(flu.Id, (await repository.GetWithNavigationPropertiesAsync(flu.Id)).Leave.Id);
         Assert.Null(await repository.GetWithNavigationPropertiesAsync(Guid.NewGuid()));
@@ -33,9 +26,9 @@ public class ApprovalRepositoryTests : SchoolTestBase
     public async Task LeaveChange_queries_filter_on_reason_and_carry_the_leave()
     {
         var repository = GetRequiredService<ILeaveChangeRepository>();
-        var leave = await Add(new Leave { Number = "L-1" });
-        var cancelled = await Add(new LeaveChange { LeaveId = leave.Id, LeaveChangeReason = LeaveChangeReason.Cancelled });
-        await Add(new LeaveChange { LeaveId = leave.Id, LeaveChangeReason = LeaveChangeReason.Extended });
+        var leave = await AddAsync(new Leave { Number = "L-1" });
+        var cancelled = await AddAsync(new LeaveChange { LeaveId = leave.Id, LeaveChangeReason = LeaveChangeReason.Cancelled });
+        await AddAsync(new LeaveChange { LeaveId = leave.Id, LeaveChangeReason = LeaveChangeReason.Extended });
 
         var found = await repository.GetWithNavigationPropertiesAsync(cancelled.Id);
         Assert.Equal((cancelled.Id, leave.Id), (found.LeaveChange.Id, found.Leave.Id));
@@ -49,9 +42,9 @@ public class ApprovalRepositoryTests : SchoolTestBase
     public async Task LeaveSchool_queries_match_free_text_and_carry_the_student()
     {
         var repository = GetRequiredService<ILeaveSchoolRepository>();
-        var student = await Add(new Student { Name = "Ann" });
-        var coded = await Add(new LeaveSchool { Number = "S-1", CheckCode = "X7", StudentId = student.Id });
-        await Add(new LeaveSchool { Number = "S-2", CheckCode = "Y8", StudentId = student.Id });
+        var student = await AddAsync(new Student { Name = "Ann" });
+        var coded = await AddAsync(new LeaveSchool { Number = "S-1", CheckCode = "X7", StudentId = student.Id });
+        await AddAsync(new LeaveSchool { Number = "S-2", CheckCode = "Y8", StudentId = student.Id });
 
         var found = await repository.GetWithNavigationPropertiesAsync(coded.Id);
         Assert.Equal((coded.Id, student.Id), (found.LeaveSchool.Id, found.Student.Id));
@@ -66,8 +59,8 @@ public class ApprovalRepositoryTests : SchoolTestBase
     {
         var repository = GetRequiredService<IApproverRepository>();
         var approvalId = Guid.NewGuid();
-        var approver = await Add(new Approver { ApprovalId = approvalId });
-        await Add(new Approver { ApprovalId = Guid.NewGuid() });
+        var approver = await AddAsync(new Approver { ApprovalId = approvalId });
+        await AddAsync(new Approver { ApprovalId = Guid.NewGuid() });
 
         Assert.Equal(approver.Id, (await repository.GetWithNavigationPropertiesAsync(approver.Id)).Approver.Id);
         Assert.Null(await repository.GetWithNavigationPropertiesAsync(Guid.NewGuid()));
@@ -80,9 +73,9 @@ public class ApprovalRepositoryTests : SchoolTestBase
     public async Task ApprovalRecord_queries_filter_on_comment_and_carry_the_approver()
     {
         var repository = GetRequiredService<IApprovalRecordRepository>();
-        var approver = await Add(new Approver());
-        var record = await Add(new ApprovalRecord { Comment = "fine", ApproverId = approver.Id });
-        await Add(new ApprovalRecord { Comment = "no", ApproverId = approver.Id });
+        var approver = await AddAsync(new Approver());
+        var record = await AddAsync(new ApprovalRecord { Comment = "fine", ApproverId = approver.Id });
+        await AddAsync(new ApprovalRecord { Comment = "no", ApproverId = approver.Id });
 
         var found = await repository.GetWithNavigationPropertiesAsync(record.Id);
         Assert.Equal((record.Id, approver.Id), (found.ApprovalRecord.Id, found.Approver.Id));
@@ -95,27 +88,27 @@ public class ApprovalRepositoryTests : SchoolTestBase
     [Fact]
     public async Task Related_id_filters_keep_that_id_and_blank_text_or_guid_empty_keep_all()
     {
-        var ann = await Add(new Student { Name = "Ann" });
-        var bob = await Add(new Student { Name = "Bob" });
-        var annLeave = await Add(new LeaveSchool { StudentId = ann.Id });
-        await Add(new LeaveSchool { StudentId = bob.Id });
+        var ann = await AddAsync(new Student { Name = "Ann" });
+        var bob = await AddAsync(new Student { Name = "Bob" });
+        var annLeave = await AddAsync(new LeaveSchool { StudentId = ann.Id });
+        await AddAsync(new LeaveSchool { StudentId = bob.Id });
         var leaveSchools = GetRequiredService<ILeaveSchoolRepository>();
         Assert.Equal(annLeave.Id, Assert.Single(await leaveSchools.GetListWithNavigationPropertiesAsync(studentId: ann.Id)).LeaveSchool.Id);
         Assert.Equal(1, await leaveSchools.GetCountAsync(studentId: ann.Id));
         Assert.Equal(2, await leaveSchools.GetCountAsync(filterText: " ", number: "", studentId: Guid.Empty));
 
-        var first = await Add(new Leave());
-        var second = await Add(new Leave());
-        var change = await Add(new LeaveChange { LeaveId = first.Id });
-        await Add(new LeaveChange { LeaveId = second.Id });
+        var first = await AddAsync(new Leave());
+        var second = await AddAsync(new Leave());
+        var change = await AddAsync(new LeaveChange { LeaveId = first.Id });
+        await AddAsync(new LeaveChange { LeaveId = second.Id });
         var changes = GetRequiredService<ILeaveChangeRepository>();
         Assert.Equal(change.Id, Assert.Single(await changes.GetListWithNavigationPropertiesAsync(leaveId: first.Id)).LeaveChange.Id);
         Assert.Equal(2, await changes.GetCountAsync(leaveId: Guid.Empty));
 
-        var yes = await Add(new Approver());
-        var no = await Add(new Approver());
-        var record = await Add(new ApprovalRecord { ApproverId = yes.Id });
-        await Add(new ApprovalRecord { ApproverId = no.Id });
+        var yes = await AddAsync(new Approver());
+        var no = await AddAsync(new Approver());
+        var record = await AddAsync(new ApprovalRecord { ApproverId = yes.Id });
+        await AddAsync(new ApprovalRecord { ApproverId = no.Id });
         var records = GetRequiredService<IApprovalRecordRepository>();
         Assert.Equal(record.Id, Assert.Single(await records.GetListWithNavigationPropertiesAsync(approverId: yes.Id)).ApprovalRecord.Id);
         Assert.Equal(2, await records.GetCountAsync(filterText: " ", approverId: Guid.Empty));
@@ -133,7 +126,7 @@ public class ApprovalRepositoryTests : SchoolTestBase
     {
         foreach (var (duration, day) in new[] { (1.5, 1), (2.5, 2), (3.5, 3) })
         {
-            await Add(new Leave { Duration = duration, BeginTime = new DateTime(2024, 3, day, 8, 30, 0) });
+            await AddAsync(new Leave { Duration = duration, BeginTime = new DateTime(2024, 3, day, 8, 30, 0) });
         }
 
         var leaves = GetRequiredService<ILeaveRepository>();
@@ -148,8 +141,8 @@ public class ApprovalRepositoryTests : SchoolTestBase
     {
         foreach (var (number, name) in new[] { ("S-2", "Cy"), ("S-3", "Ann"), ("S-1", "Bob") })
         {
-            var student = await Add(new Student { Name = name });
-            await Add(new LeaveSchool { Number = number, StudentId = student.Id });
+            var student = await AddAsync(new Student { Name = name });
+            await AddAsync(new LeaveSchool { Number = number, StudentId = student.Id });
         }
 
         var repository = GetRequiredService<ILeaveSchoolRepository>();

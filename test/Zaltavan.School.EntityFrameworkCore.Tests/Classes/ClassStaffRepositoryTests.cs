@@ -8,13 +8,6 @@ namespace Zaltavan.School.Classes;
 
 public class ClassStaffRepositoryTests : SchoolTestBase
 {
-    private async Task<T> AddAsync<T>(T entity) where T : class
-    {
-        DbContext.Add(entity);
-        await DbContext.SaveChangesAsync();
-        return entity;
-    }
-
     [Fact]
     public async Task Class_staff_queries_answer_a_filter_with_class_and_staff()
     {

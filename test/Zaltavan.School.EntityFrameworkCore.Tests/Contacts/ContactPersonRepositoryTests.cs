@@ -8,13 +8,6 @@ namespace Zaltavan.School.Contacts;
 
 public class ContactPersonRepositoryTests : SchoolTestBase
 {
-    private async Task<T> AddAsync<T>(T entity) where T : class
-    {
-        DbContext.Add(entity);
-        await DbContext.SaveChangesAsync();
-        return entity;
-    }
-
     [Fact]
     public async Task Contact_person_queries_answer_a_filter_with_the_student()
     {

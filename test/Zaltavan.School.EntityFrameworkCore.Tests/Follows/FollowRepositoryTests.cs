@@ -8,13 +8,6 @@ namespace Zaltavan.School.Follows;
 
 public class FollowRepositoryTests : SchoolTestBase
 {
-    private async Task<T> AddAsync<T>(T entity) where T : class
-    {
-        DbContext.Add(entity);
-        await DbContext.SaveChangesAsync();
-        return entity;
-    }
-
     [Fact]
     public async Task Follow_queries_answer_a_filter_with_related_rows()
     {

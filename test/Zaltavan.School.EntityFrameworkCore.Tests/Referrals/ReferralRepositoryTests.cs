@@ -8,23 +8,16 @@ namespace Zaltavan.School.Referrals;
 
 public class ReferralRepositoryTests : SchoolTestBase
 {
-    private async Task<T> Add<T>(T entity) where T : class
-    {
-        DbContext.Add(entity);
-        await DbContext.SaveChangesAsync();
-        return entity;
-    }
-
     [Fact]
     public async Task Referral_queries_read_the_stamped_creation_time_and_carry_the_student()
     {
         var repository = GetRequiredService<IReferralRepository>();
-        var student = await Add(new Student { Name = "Ann" });
-        var early = await Add(new Referral { KeyResult = "early", StudentId = student.Id });
+        var student = await AddAsync(new Student { Name = "Ann" });
+        var early = await AddAsync(new Referral { KeyResult = "early", StudentId = student.Id });
         await Task.Delay(50);
         var since = DateTime.Now;
         await Task.Delay(50);
-        var late = await Add(new Referral { KeyResult = "late", StudentId = Guid.NewGuid() });
+        var late = await AddAsync(new Referral { KeyResult = "late", StudentId = Guid.NewGuid() });
 
         var found = await repository.GetWithNavigationPropertiesAsync(early.Id);
         Assert.Equal((early.Id, student.Id), (found.Referral.Id, found.Student.Id));
@@ -40,9 +33,9 @@ public class ReferralRepositoryTests : SchoolTestBase
     public async Task ReferralSettlement_queries_filter_on_payment_state_and_carry_the_referral()
     {
         var repository = GetRequiredService<IReferralSettlementRepository>();
-        var referral = await Add(new Referral { KeyResult = "k" });
-        var paid = await Add(new ReferralSettlement { SettlementNumber = "1", PaymentState = PaymentStatus.Paid, ReferralId = referral.Id });
-        var orphan = await Add(new ReferralSettlement { SettlementNumber = "2", ReferralId = Guid.NewGuid() });
+        var referral = await AddAsync(new Referral { KeyResult = "k" });
+        var paid = await AddAsync(new ReferralSettlement { SettlementNumber = "1", PaymentState = PaymentStatus.Paid, ReferralId = referral.Id });
+        var orphan = await AddAsync(new ReferralSettlement { SettlementNumber = "2", ReferralId = Guid.NewGuid() });
 
         var found = await repository.GetWithNavigationPropertiesAsync(paid.Id);
         Assert.Equal((paid.Id, referral.Id), (found.ReferralSettlement.Id, found.Referral.Id));
@@ -57,9 +50,9 @@ public class ReferralRepositoryTests : SchoolTestBase
     public async Task ReferralSettlementNote_queries_filter_on_note_and_carry_the_settlement()
     {
         var repository = GetRequiredService<IReferralSettlementNoteRepository>();
-        var settlement = await Add(new ReferralSettlement { SettlementNumber = "1" });
-        var note = await Add(new ReferralSettlementNote { Note = "called back", ReferralSettlementId = settlement.Id });
-        await Add(new ReferralSettlementNote { Note = "paid", ReferralSettlementId = settlement.Id });
+        var settlement = await AddAsync(new ReferralSettlement { SettlementNumber = "1" });
+        var note = await AddAsync(new ReferralSettlementNote { Note = "called back", ReferralSettlementId = settlement.Id });
+        await AddAsync(new ReferralSettlementNote { Note = "paid", ReferralSettlementId = settlement.Id });
 
         var found = await repository.GetWithNavigationPropertiesAsync(note.Id);
         Assert.Equal((note.Id, settlement.Id), (found.ReferralSettlementNote.Id, found.ReferralSettlement.Id));
@@ -72,24 +65,24 @@ public class ReferralRepositoryTests : SchoolTestBase
     [Fact]
     public async Task Related_id_filters_keep_that_id_and_blank_text_or_guid_empty_keep_all()
     {
-        var ann = await Add(new Student { Name = "Ann" });
+        var ann = await AddAsync(new Student { Name = "Ann" });
         var user = Guid.NewGuid();
-        var annReferral = await Add(new Referral { KeyResult = "a", StudentId = ann.Id, AppUserId = user });
-        var other = await Add(new Referral { KeyResult = "b" });
+        var annReferral = await AddAsync(new Referral { KeyResult = "a", StudentId = ann.Id, AppUserId = user });
+        var other = await AddAsync(new Referral { KeyResult = "b" });
         var referrals = GetRequiredService<IReferralRepository>();
         Assert.Equal(annReferral.Id, Assert.Single(await referrals.GetListWithNavigationPropertiesAsync(studentId: ann.Id)).Referral.Id);
         Assert.Equal(1, await referrals.GetCountAsync(appUserId: user));
         Assert.Equal(2, await referrals.GetCountAsync(filterText: " ", studentId: Guid.Empty, appUserId: Guid.Empty));
 
-        var settlement = await Add(new ReferralSettlement { SettlementNumber = "1", ReferralId = annReferral.Id });
-        await Add(new ReferralSettlement { SettlementNumber = "2", ReferralId = other.Id });
+        var settlement = await AddAsync(new ReferralSettlement { SettlementNumber = "1", ReferralId = annReferral.Id });
+        await AddAsync(new ReferralSettlement { SettlementNumber = "2", ReferralId = other.Id });
         var settlements = GetRequiredService<IReferralSettlementRepository>();
         Assert.Equal(settlement.Id, Assert.Single(await settlements.GetListWithNavigationPropertiesAsync(referralId: annReferral.Id)).ReferralSettlement.Id);
         Assert.Equal(2, await settlements.GetCountAsync(filterText: " ", referralId: Guid.Empty));
 
-        var otherSettlement = await Add(new ReferralSettlement { SettlementNumber = "3" });
-        var note = await Add(new ReferralSettlementNote { Note = "x", ReferralSettlementId = settlement.Id });
-        await Add(new ReferralSettlementNote { Note = "y", ReferralSettlementId = otherSettlement.Id });
+        var otherSettlement = await AddAsync(new ReferralSettlement { SettlementNumber = "3" });
+        var note = await AddAsync(new ReferralSettlementNote { Note = "x", ReferralSettlementId = settlement.Id });
+        await AddAsync(new ReferralSettlementNote { Note = "y", ReferralSettlementId = otherSettlement.Id });
         var notes = GetRequiredService<IReferralSettlementNoteRepository>();
         Assert.Equal(note.Id, Assert.Single(await notes.GetListWithNavigationPropertiesAsync(referralSettlementId: settlement.Id)).ReferralSettlementNote.Id);
         Assert.Equal(2, await notes.GetCountAsync(filterText: " ", referralSettlementId: Guid.Empty));
@@ -100,7 +93,7 @@ public class ReferralRepositoryTests : SchoolTestBase
     {
         foreach (var value in new[] { 1, 2, 3 })
         {
-            await Add(new Referral { KeyResult = "k" + value, ProgressCurrentValue = value, Point = value + 0.5 });
+            await AddAsync(new Referral { KeyResult = "k" + value, ProgressCurrentValue = value, Point = value + 0.5 });
         }
 
         var referrals = GetRequiredService<IReferralRepository>();
@@ -114,8 +107,8 @@ public class ReferralRepositoryTests : SchoolTestBase
     {
         foreach (var (number, keyResult) in new[] { ("S-2", "c"), ("S-3", "a"), ("S-1", "b") })
         {
-            var referral = await Add(new Referral { KeyResult = keyResult });
-            await Add(new ReferralSettlement { SettlementNumber = number, ReferralId = referral.Id });
+            var referral = await AddAsync(new Referral { KeyResult = keyResult });
+            await AddAsync(new ReferralSettlement { SettlementNumber = number, ReferralId = referral.Id });
         }
 
         var repository = GetRequiredService<IReferralSettlementRepository>();

@@ -10,20 +10,13 @@ namespace Zaltavan.School.Rooms;
 
 public class RoomAndBunkRepositoryTests : SchoolTestBase
 {
-    private async Task<T> Add<T>(T entity) where T : class
-    {
-        DbContext.Add(entity);
-        await DbContext.SaveChangesAsync();
-        return entity;
-    }
-
     [Fact]
     public async Task Room_queries_filter_on_state_and_carry_the_building()
     {
         var repository = GetRequiredService<IRoomRepository>();
-        var building = await Add(new Building { Name = "North" });
-        var inUse = await Add(new Room { Name = "R1", State = RoomStatus.InUse, BuildingId = building.Id });
-        var loose = await Add(new Room { Name = "R2" });
+        var building = await AddAsync(new Building { Name = "North" });
+        var inUse = await AddAsync(new Room { Name = "R1", State = RoomStatus.InUse, BuildingId = building.Id });
+        var loose = await AddAsync(new Room { Name = "R2" });
 
         var found = await repository.GetWithNavigationPropertiesAsync(inUse.Id);
         Assert.Equal((inUse.Id, building.Id), (found.Room.Id, found.Building.Id));
@@ -38,9 +31,9 @@ public class RoomAndBunkRepositoryTests : SchoolTestBase
     public async Task Bunk_queries_filter_on_name_and_carry_the_room()
     {
         var repository = GetRequiredService<IBunkRepository>();
-        var room = await Add(new Room { Name = "R1" });
-        var upper = await Add(new Bunk { Name = "upper", RoomId = room.Id });
-        await Add(new Bunk { Name = "lower", RoomId = room.Id });
+        var room = await AddAsync(new Room { Name = "R1" });
+        var upper = await AddAsync(new Bunk { Name = "upper", RoomId = room.Id });
+        await AddAsync(new Bunk { Name = "lower", RoomId = room.Id });
 
         var found = await repository.GetWithNavigationPropertiesAsync(upper.Id);
         Assert.Equal((upper.Id, room.Id), (found.Bunk.Id, found.Room.Id));
@@ -53,15 +46,15 @@ public class RoomAndBunkRepositoryTests : SchoolTestBase
     [Fact]
     public async Task Related_id_filters_keep_that_id_and_blank_text_or_guid_empty_keep_all()
     {
-        var north = await Add(new Building { Name = "North" });
-        var northRoom = await Add(new Room { Name = "R1", BuildingId = north.Id });
-        var otherRoom = await Add(new Room { Name = "R2" });
+        var north = await AddAsync(new Building { Name = "North" });
+        var northRoom = await AddAsync(new Room { Name = "R1", BuildingId = north.Id });
+        var otherRoom = await AddAsync(new Room { Name = "R2" });
         var rooms = GetRequiredService<IRoomRepository>();
         Assert.Equal(northRoom.Id, Assert.Single(await rooms.GetListWithNavigationPropertiesAsync(buildingId: north.Id)).Room.Id);
         Assert.Equal(2, await rooms.GetCountAsync(filterText: " ", name: "", buildingId: Guid.Empty));
 
-        var bunk = await Add(new Bunk { Name = "b1", RoomId = northRoom.Id });
-        await Add(new Bunk { Name = "b2", RoomId = otherRoom.Id });
+        var bunk = await AddAsync(new Bunk { Name = "b1", RoomId = northRoom.Id });
+        await AddAsync(new Bunk { Name = "b2", RoomId = otherRoom.Id });
         var bunks = GetRequiredService<IBunkRepository>();
         Assert.Equal(bunk.Id, Assert.Single(await bunks.GetListWithNavigationPropertiesAsync(roomId: northRoom.Id)).Bunk.Id);
         Assert.Equal(2, await bunks.GetCountAsync(filterText: " ", roomId: Guid.Empty));
@@ -70,11 +63,11 @@ public class RoomAndBunkRepositoryTests : SchoolTestBase
     [Fact]
     public async Task Ranges_keep_both_ends()
     {
-        var room = await Add(new Room { Name = "R" });
+        var room = await AddAsync(new Room { Name = "R" });
         foreach (var value in new[] { 1, 2, 3 })
         {
-            await Add(new Room { Name = "F" + value, Floor = value, Capacity = value });
-            await Add(new Bunk { Name = "B" + value, RoomId = room.Id, CheckinTime = new DateTime(2024, 9, value, 9, 0, 0) });
+            await AddAsync(new Room { Name = "F" + value, Floor = value, Capacity = value });
+            await AddAsync(new Bunk { Name = "B" + value, RoomId = room.Id, CheckinTime = new DateTime(2024, 9, value, 9, 0, 0) });
         }
 
         var rooms = GetRequiredService<IRoomRepository>();
@@ -90,8 +83,8 @@ public class RoomAndBunkRepositoryTests : SchoolTestBase
     {
         foreach (var (bunkName, roomName) in new[] { ("b2", "Rc"), ("b3", "Ra"), ("b1", "Rb") })
         {
-            var room = await Add(new Room { Name = roomName });
-            await Add(new Bunk { Name = bunkName, RoomId = room.Id });
+            var room = await AddAsync(new Room { Name = roomName });
+            await AddAsync(new Bunk { Name = bunkName, RoomId = room.Id });
         }
 
         var bunks = GetRequiredService<IBunkRepository>();

@@ -15,13 +15,6 @@ public class SalaryRepositoryTests : SchoolTestBase
     private PayItem _wageItem = null!, _bonusItem = null!;
     private PayStructurePayUnit _wageLink = null!, _bonusLink = null!;
 
-    private async Task<T> AddAsync<T>(T row) where T : class
-    {
-        DbContext.Add(row);
-        await DbContext.SaveChangesAsync();
-        return row;
-    }
-
     // Rows are added against name order (March before April, Wage before Bonus); April's staff row
     // is missing, and so are Bonus's category and the Bonus item's pay unit.
     private async Task AddRowsAsync()

@@ -8,13 +8,6 @@ namespace Zaltavan.School.Staffs;
 
 public class StaffRepositoryTests : SchoolTestBase
 {
-    private async Task<T> AddAsync<T>(T row) where T : class
-    {
-        DbContext.Add(row);
-        await DbContext.SaveChangesAsync();
-        return row;
-    }
-
     // Bob (no job) is added before Ann (Teacher), against name order.
     private async Task<(Staff Ann, Staff Bob, Job Teacher)> AddStaffAsync()
     {

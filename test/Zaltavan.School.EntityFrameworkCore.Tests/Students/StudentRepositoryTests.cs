@@ -15,13 +15,6 @@ namespace Zaltavan.School.Students;
 
 public class StudentRepositoryTests : SchoolTestBase
 {
-    private async Task<T> AddAsync<T>(T entity) where T : class
-    {
-        DbContext.Add(entity);
-        await DbContext.SaveChangesAsync();
-        return entity;
-    }
-
     [Fact]
     public async Task Student_queries_answer_a_filter_with_related_rows()
     {

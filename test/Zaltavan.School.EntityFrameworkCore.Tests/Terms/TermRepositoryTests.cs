@@ -7,13 +7,6 @@ namespace Zaltavan.School.Terms;
 
 public class TermRepositoryTests : SchoolTestBase
 {
-    private async Task<T> AddAsync<T>(T entity) where T : class
-    {
-        DbContext.Add(entity);
-        await DbContext.SaveChangesAsync();
-        return entity;
-    }
-
     [Fact]
     public async Task Term_queries_answer_a_filter_with_the_measure_unit()
     {
