@@ -13,6 +13,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
 using Microsoft.Extensions.Options;
 using Volo.Abp.Auditing;
 using Volo.Abp.Data;
@@ -176,7 +177,7 @@ namespace Microsoft.Extensions.DependencyInjection
             Action<AbpDbContextRegistrationOptions>? optionsBuilder = null)
             where TDbContext : DbContext
         {
-            services.AddTransient(typeof(IDbContextProvider<>), typeof(ServiceScopeDbContextProvider<>));
+            services.TryAddTransient(typeof(IDbContextProvider<>), typeof(ServiceScopeDbContextProvider<>));
             services.AddDbContext<TDbContext>((serviceProvider, builder) =>
             {
                 var configuration = serviceProvider.GetRequiredService<IConfiguration>();
