@@ -55,12 +55,14 @@ public class EfCoreApproverRepository : EfCoreRepository<SchoolDbContext, Approv
 
     protected virtual async Task<IQueryable<ApproverWithNavigationProperties>> GetQueryForNavigationPropertiesAsync()
     {
-        // Only Approver is set here, so filters on other members of the wrapper see them in their
-        // default state.
+        // Left join: an approver whose user row is missing is still returned, with AppUser null.
         return from approver in (await GetDbSetAsync())
+               join appUser in (await GetDbContextAsync()).AppUsers on approver.ApproverId equals appUser.Id into appUsers
+               from appUser in appUsers.DefaultIfEmpty()
                select new ApproverWithNavigationProperties
                {
-                   Approver = approver
+                   Approver = approver,
+                   AppUser = appUser
                };
     }
 

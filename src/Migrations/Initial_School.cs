@@ -144,7 +144,8 @@ namespace Zaltavan.School.Migrations
                     PositionAttendanceDueDays = table.Column<decimal>(type: "decimal(18,4)", nullable: false),
                     PositionAttendanceDays = table.Column<decimal>(type: "decimal(18,4)", nullable: false),
                     PlannedCost = table.Column<decimal>(type: "decimal(18,4)", nullable: false),
-                    StaffId = table.Column<Guid>(type: "uniqueidentifier", nullable: true)
+                    StaffId = table.Column<Guid>(type: "uniqueidentifier", nullable: true),
+                    PayStructureId = table.Column<Guid>(type: "uniqueidentifier", nullable: true)
                 },
                 constraints: table =>
                 {
@@ -188,7 +189,8 @@ namespace Zaltavan.School.Migrations
                     IDNumber = table.Column<string>(type: "nvarchar(18)", maxLength: 18, nullable: true),
                     OnboardDate = table.Column<DateTime>(type: "datetime2", nullable: false),
                     DepartureDate = table.Column<DateTime>(type: "datetime2", nullable: false),
-                    JobId = table.Column<Guid>(type: "uniqueidentifier", nullable: true)
+                    JobId = table.Column<Guid>(type: "uniqueidentifier", nullable: true),
+                    AppUserId = table.Column<Guid>(type: "uniqueidentifier", nullable: true)
                 },
                 constraints: table =>
                 {

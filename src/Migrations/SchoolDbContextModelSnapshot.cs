@@ -1464,6 +1464,9 @@ namespace Zaltavan.School.Migrations
                         .HasColumnType("decimal(18, 4)")
                         .HasColumnName("OtherDeducted");
 
+                    b.Property<Guid?>("PayStructureId")
+                        .HasColumnType("uniqueidentifier");
+
                     b.Property<Guid>("PaymentMethodId")
                         .HasColumnType("uniqueidentifier")
                         .HasColumnName("PaymentMethodId");
@@ -1619,6 +1622,9 @@ namespace Zaltavan.School.Migrations
                 {
                     b.Property<Guid>("Id")
                         .ValueGeneratedOnAdd()
+                        .HasColumnType("uniqueidentifier");
+
+                    b.Property<Guid?>("AppUserId")
                         .HasColumnType("uniqueidentifier");
 
                     b.Property<DateTime>("DepartureDate")

@@ -92,10 +92,13 @@ namespace Zaltavan.School.Referrals
             return from referral in (await GetDbSetAsync())
                    join student in (await GetDbContextAsync()).Students on referral.StudentId equals student.Id into students
                    from student in students.DefaultIfEmpty()
+                   join referralCategory in (await GetDbContextAsync()).ReferralCategories on referral.ReferralCategoryId equals referralCategory.Id into referralCategories
+                   from referralCategory in referralCategories.DefaultIfEmpty()
                    select new ReferralWithNavigationProperties
                    {
                        Referral = referral,
-                       Student = student
+                       Student = student,
+                       ReferralCategory = referralCategory
                    };
         }
 

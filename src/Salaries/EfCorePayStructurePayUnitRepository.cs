@@ -65,10 +65,13 @@ public class EfCorePayStructurePayUnitRepository : EfCoreRepository<SchoolDbCont
         return from payStructurePayUnit in (await GetDbSetAsync())
                join payUnit in (await GetDbContextAsync()).PayUnits on payStructurePayUnit.PayUnitId equals payUnit.Id into payUnits
                from payUnit in payUnits.DefaultIfEmpty()
+               join payStructure in (await GetDbContextAsync()).PayStructures on payStructurePayUnit.PayStructureId equals payStructure.Id into payStructures
+               from payStructure in payStructures.DefaultIfEmpty()
                select new PayStructurePayUnitWithNavigationProperties
                {
                    PayStructurePayUnit = payStructurePayUnit,
-                   PayUnit = payUnit
+                   PayUnit = payUnit,
+                   PayStructure = payStructure
                };
     }
 

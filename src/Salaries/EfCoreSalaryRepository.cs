@@ -67,10 +67,13 @@ namespace Zaltavan.School.Salaries
             return from salary in (await GetDbSetAsync())
                 join staff in (await GetDbContextAsync()).Set<Zaltavan.School.Staffs.Staff>() on salary.StaffId equals staff.Id into staffs
                 from staff in staffs.DefaultIfEmpty()
+                join payStructure in (await GetDbContextAsync()).Set<PayStructure>() on salary.PayStructureId equals payStructure.Id into payStructures
+                from payStructure in payStructures.DefaultIfEmpty()
                 select new SalaryWithNavigationProperties
                 {
                     Salary = salary,
-                    Staff = staff
+                    Staff = staff,
+                    PayStructure = payStructure
                 };
         }
 

@@ -6,6 +6,5 @@ public class PayStructurePayUnitWithNavigationProperties
 
     public PayUnit PayUnit { get; set; }
 
-    // Read by the payStructureId filter only; no projection sets it.
     public PayStructure PayStructure { get; set; }
 }

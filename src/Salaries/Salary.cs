@@ -45,5 +45,7 @@ public class Salary : Entity<Guid>, IMultiTenant
 
     public virtual Guid? StaffId { get; set; }
 
+    public virtual Guid? PayStructureId { get; set; }
+
     public virtual ICollection<PayItem> PayItems { get; set; }
 }

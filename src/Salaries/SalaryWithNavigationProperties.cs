@@ -8,6 +8,5 @@ public class SalaryWithNavigationProperties
 
     public Staff Staff { get; set; }
 
-    // Read by the payStructureId filter only; no projection sets it.
     public PayStructure PayStructure { get; set; }
 }

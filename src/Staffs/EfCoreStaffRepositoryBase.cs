@@ -115,10 +115,13 @@ public abstract class EfCoreStaffRepositoryBase : EfCoreRepository<SchoolDbConte
         return from staff in (await GetDbSetAsync())
                join job in (await GetDbContextAsync()).Set<Job>() on staff.JobId equals job.Id into jobs
                from job in jobs.DefaultIfEmpty()
+               join appUser in (await GetDbContextAsync()).AppUsers on staff.AppUserId equals appUser.Id into appUsers
+               from appUser in appUsers.DefaultIfEmpty()
                select new StaffWithNavigationProperties
                {
                    Staff = staff,
                    Job = job,
+                   AppUser = appUser,
                };
     }
 

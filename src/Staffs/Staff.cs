@@ -33,5 +33,7 @@ public class Staff : Entity<Guid>, IMultiTenant
 
     public virtual Guid? JobId { get; set; }
 
+    public virtual Guid? AppUserId { get; set; }
+
     public virtual ICollection<ClassStaff> ClassStaffs { get; set; }
 }

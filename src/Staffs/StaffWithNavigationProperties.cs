@@ -8,6 +8,5 @@ public class StaffWithNavigationProperties
 
     public Job Job { get; set; }
 
-    // Read by the appUserId filter only; no projection sets it.
     public AppUser AppUser { get; set; }
 }

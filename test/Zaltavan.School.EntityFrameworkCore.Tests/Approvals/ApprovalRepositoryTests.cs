@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
 using Zaltavan.School.Students;
+using Zaltavan.School.Users;
 
 namespace Zaltavan.School.Approvals;
 
@@ -105,8 +106,16 @@ public class ApprovalRepositoryTests : SchoolTestBase
         Assert.Equal(change.Id, Assert.Single(await changes.GetListWithNavigationPropertiesAsync(leaveId: first.Id)).LeaveChange.Id);
         Assert.Equal(2, await changes.GetCountAsync(leaveId: Guid.Empty));
 
-        var yes = await AddAsync(new Approver());
-        var no = await AddAsync(new Approver());
+        var user = await AddAsync(new AppUser());
+        var yes = await AddAsync(new Approver { ApproverId = user.Id });
+        var no = await AddAsync(new Approver { ApproverId = Guid.NewGuid() });
+        var approvers = GetRequiredService<IApproverRepository>();
+        Assert.Equal(yes.Id, Assert.Single(await approvers.GetListWithNavigationPropertiesAsync(approverId: user.Id)).Approver.Id);
+        Assert.Equal(1, await approvers.GetCountAsync(approverId: user.Id));
+        Assert.Equal(user.Id, (await approvers.GetWithNavigationPropertiesAsync(yes.Id)).AppUser.Id);
+        Assert.Null((await approvers.GetWithNavigationPropertiesAsync(no.Id)).AppUser);
+        Assert.Equal(2, await approvers.GetCountAsync(filterText: " ", approverId: Guid.Empty));
+
         var record = await AddAsync(new ApprovalRecord { ApproverId = yes.Id });
         await AddAsync(new ApprovalRecord { ApproverId = no.Id });
         var records = GetRequiredService<IApprovalRecordRepository>();

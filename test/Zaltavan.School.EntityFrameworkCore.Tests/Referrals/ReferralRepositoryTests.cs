@@ -67,12 +67,17 @@ public class ReferralRepositoryTests : SchoolTestBase
     {
         var ann = await AddAsync(new Student { Name = "Ann" });
         var user = Guid.NewGuid();
-        var annReferral = await AddAsync(new Referral { KeyResult = "a", StudentId = ann.Id, AppUserId = user });
+        var category = await AddAsync(new ReferralCategory { Name = "Friends" });
+        var annReferral = await AddAsync(new Referral { KeyResult = "a", StudentId = ann.Id, AppUserId = user, ReferralCategoryId = category.Id });
         var other = await AddAsync(new Referral { KeyResult = "b" });
         var referrals = GetRequiredService<IReferralRepository>();
         Assert.Equal(annReferral.Id, Assert.Single(await referrals.GetListWithNavigationPropertiesAsync(studentId: ann.Id)).Referral.Id);
         Assert.Equal(1, await referrals.GetCountAsync(appUserId: user));
-        Assert.Equal(2, await referrals.GetCountAsync(filterText: " ", studentId: Guid.Empty, appUserId: Guid.Empty));
+        Assert.Equal(annReferral.Id, Assert.Single(await referrals.GetListWithNavigationPropertiesAsync(referralCategoryId: category.Id)).Referral.Id);
+        Assert.Equal(1, await referrals.GetCountAsync(referralCategoryId: category.Id));
+        Assert.Equal(category.Id, (await referrals.GetWithNavigationPropertiesAsync(annReferral.Id)).ReferralCategory.Id);
+        Assert.Null((await referrals.GetWithNavigationPropertiesAsync(other.Id)).ReferralCategory);
+        Assert.Equal(2, await referrals.GetCountAsync(filterText: " ", studentId: Guid.Empty, appUserId: Guid.Empty, referralCategoryId: Guid.Empty));
 
         var settlement = await AddAsync(new ReferralSettlement { SettlementNumber = "1", ReferralId = annReferral.Id });
         await AddAsync(new ReferralSettlement { SettlementNumber = "2", ReferralId = other.Id });

@@ -10,26 +10,28 @@ public class SalaryRepositoryTests : SchoolTestBase
 {
     private Staff _ann = null!;
     private Salary _march = null!, _april = null!;
+    private PayStructure _standard = null!;
     private PayUnitCategory _category = null!;
     private PayUnit _wage = null!, _bonus = null!;
     private PayItem _wageItem = null!, _bonusItem = null!;
     private PayStructurePayUnit _wageLink = null!, _bonusLink = null!;
 
     // Rows are added against name order (March before April, Wage before Bonus); April's staff row
-    // is missing, and so are Bonus's category and the Bonus item's pay unit.
+    // and pay structure are missing, and so are Bonus's category and the Bonus item's pay unit;
+    // the Bonus link has another pay structure.
     private async Task AddRowsAsync()
     {
         _ann = await AddAsync(new Staff { Name = "Ann" });
-        _march = await AddAsync(new Salary { Name = "March", StaffId = _ann.Id, PlannedCost = 9.5m });
+        _standard = await AddAsync(new PayStructure { Name = "Standard" });
+        _march = await AddAsync(new Salary { Name = "March", StaffId = _ann.Id, PayStructureId = _standard.Id, PlannedCost = 9.5m });
         _april = await AddAsync(new Salary { Name = "April", StaffId = Guid.NewGuid(), PlannedCost = 10.25m });
         _category = await AddAsync(new PayUnitCategory { Name = "Base" });
         _wage = await AddAsync(new PayUnit { Name = "Wage", Alias = "W", PayUnitCategoryId = _category.Id });
         _bonus = await AddAsync(new PayUnit { Name = "Bonus", Alias = "B" });
         _wageItem = await AddAsync(new PayItem { Name = "Wage", SalaryId = _march.Id, PayUnitId = _wage.Id, Due = 9.5m });
         _bonusItem = await AddAsync(new PayItem { Name = "Bonus", SalaryId = _april.Id, Due = 10.25m });
-        var structure = await AddAsync(new PayStructure { Name = "Standard" });
-        _wageLink = await AddAsync(new PayStructurePayUnit { PayStructureId = structure.Id, PayUnitId = _wage.Id, BaseAmount = 9.5m });
-        _bonusLink = await AddAsync(new PayStructurePayUnit { PayStructureId = structure.Id, PayUnitId = _bonus.Id, BaseAmount = 10.25m });
+        _wageLink = await AddAsync(new PayStructurePayUnit { PayStructureId = _standard.Id, PayUnitId = _wage.Id, BaseAmount = 9.5m });
+        _bonusLink = await AddAsync(new PayStructurePayUnit { PayStructureId = (await AddAsync(new PayStructure { Name = "Other" })).Id, PayUnitId = _bonus.Id, BaseAmount = 10.25m });
     }
 
     [Fact]
@@ -113,16 +115,23 @@ public class SalaryRepositoryTests : SchoolTestBase
         var links = GetRequiredService<IPayStructurePayUnitRepository>();
 
         Assert.Equal(_march, Assert.Single(await salaries.GetListWithNavigationPropertiesAsync(staffId: _ann.Id)).Salary);
+        Assert.Equal(_march, Assert.Single(await salaries.GetListWithNavigationPropertiesAsync(payStructureId: _standard.Id)).Salary);
+        Assert.Equal(1, await salaries.GetCountAsync(payStructureId: _standard.Id));
+        Assert.Equal(_standard, (await salaries.GetWithNavigationPropertiesAsync(_march.Id)).PayStructure);
+        Assert.Null((await salaries.GetWithNavigationPropertiesAsync(_april.Id)).PayStructure);
         Assert.Equal(_bonusItem, Assert.Single(await items.GetListWithNavigationPropertiesAsync(salaryId: _april.Id)).PayItem);
         Assert.Equal(1, await items.GetCountAsync(payUnitId: _wage.Id));
         Assert.Equal(_wage, Assert.Single(await units.GetListWithNavigationPropertiesAsync(payUnitCategoryId: _category.Id)).PayUnit);
         Assert.Equal(_bonusLink, Assert.Single(await links.GetListWithNavigationPropertiesAsync(payUnitId: _bonus.Id)).PayStructurePayUnit);
         Assert.Equal(_bonusLink, Assert.Single(await links.GetListAsync(payUnitId: _bonus.Id)));
+        Assert.Equal(_wageLink, Assert.Single(await links.GetListWithNavigationPropertiesAsync(payStructureId: _standard.Id)).PayStructurePayUnit);
+        Assert.Equal(1, await links.GetCountAsync(payStructureId: _standard.Id));
+        Assert.Equal(_standard, (await links.GetWithNavigationPropertiesAsync(_wageLink.Id)).PayStructure);
 
-        Assert.Equal(2, await salaries.GetCountAsync(filterText: " ", name: "", staffId: Guid.Empty));
+        Assert.Equal(2, await salaries.GetCountAsync(filterText: " ", name: "", staffId: Guid.Empty, payStructureId: Guid.Empty));
         Assert.Equal(2, await items.GetCountAsync(filterText: " ", salaryId: Guid.Empty, payUnitId: Guid.Empty));
         Assert.Equal(2, await units.GetCountAsync(filterText: " ", alias: "", payUnitCategoryId: Guid.Empty));
-        Assert.Equal(2, await links.GetCountAsync(payUnitId: Guid.Empty));
+        Assert.Equal(2, await links.GetCountAsync(payUnitId: Guid.Empty, payStructureId: Guid.Empty));
     }
 
     [Fact]

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
 using Zaltavan.School.Salaries;
+using Zaltavan.School.Users;
 
 namespace Zaltavan.School.Staffs;
 
@@ -46,10 +47,13 @@ public class StaffRepositoryTests : SchoolTestBase
     [Fact]
     public async Task DeleteAllAsync_deletes_the_staff_its_filter_matches_and_every_staff_without_one()
     {
-        var (ann, _, _) = await AddStaffAsync();
+        var (ann, bob, _) = await AddStaffAsync();
         var repository = GetRequiredService<EfCoreStaffRepository>();
+        var user = await AddAsync(new AppUser());
+        bob.AppUserId = user.Id;
+        await DbContext.SaveChangesAsync();
 
-        await repository.DeleteAllAsync(name: "Bob");
+        await repository.DeleteAllAsync(name: "Bob", appUserId: user.Id);
         Assert.Equal(ann.Id, Assert.Single(DbContext.Staffs.ToList()).Id);
         await repository.DeleteAllAsync();
         Assert.Empty(DbContext.Staffs.ToList());
@@ -111,11 +115,16 @@ public class StaffRepositoryTests : SchoolTestBase
 
         Assert.Equal(ann, Assert.Single(await staff.GetListWithNavigationPropertiesAsync(jobId: teacher.Id)).Staff);
         Assert.Equal(1, await staff.GetCountAsync(jobId: teacher.Id));
+        var user = await AddAsync(new AppUser());
+        ann.AppUserId = user.Id;
+        await DbContext.SaveChangesAsync();
+        Assert.Equal(ann, Assert.Single(await staff.GetListWithNavigationPropertiesAsync(appUserId: user.Id)).Staff);
+        Assert.Equal(1, await staff.GetCountAsync(appUserId: user.Id));
         Assert.Equal(annCost, Assert.Single(await costs.GetListWithNavigationPropertiesAsync(staffId: ann.Id)).StaffAnnualCost);
         Assert.Equal(bobPay, Assert.Single(await pays.GetListWithNavigationPropertiesAsync(staffId: bob.Id)).StaffPayStructure);
         Assert.Equal(1, await pays.GetCountAsync(payStructureId: bobPay.PayStructureId));
 
-        Assert.Equal(2, await staff.GetCountAsync(filterText: " ", name: "", jobId: Guid.Empty));
+        Assert.Equal(2, await staff.GetCountAsync(filterText: " ", name: "", jobId: Guid.Empty, appUserId: Guid.Empty));
         Assert.Equal(2, (await staff.GetListAsync(filterText: " ", name: "")).Count);
         Assert.Equal(2, await costs.GetCountAsync(fiscalYearCode: " ", staffId: Guid.Empty));
         Assert.Equal(2, await pays.GetCountAsync(staffId: Guid.Empty, payStructureId: Guid.Empty));
