@@ -60,7 +60,8 @@ namespace Zaltavan.School.Migrations
                     GradeId = table.Column<Guid>(type: "uniqueidentifier", nullable: true),
                     ClassId = table.Column<Guid>(type: "uniqueidentifier", nullable: true),
                     ContactWayId = table.Column<Guid>(type: "uniqueidentifier", nullable: true),
-                    SchoolUnitId = table.Column<Guid>(type: "uniqueidentifier", nullable: true)
+                    SchoolUnitId = table.Column<Guid>(type: "uniqueidentifier", nullable: true),
+                    AppUserId = table.Column<Guid>(type: "uniqueidentifier", nullable: true)
                 },
                 constraints: table =>
                 {

@@ -1816,6 +1816,9 @@ namespace Zaltavan.School.Migrations
                     b.Property<Guid?>("AgeId")
                         .HasColumnType("uniqueidentifier");
 
+                    b.Property<Guid?>("AppUserId")
+                        .HasColumnType("uniqueidentifier");
+
                     b.Property<string>("AttendingSchool")
                         .HasMaxLength(128)
                         .HasColumnType("nvarchar(128)")

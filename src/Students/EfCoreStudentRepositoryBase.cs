@@ -217,7 +217,7 @@ public abstract class EfCoreStudentRepositoryBase : EfCoreRepository<SchoolDbCon
                 .WhereIf(pointsBalanceMax.HasValue, e => e.Student.PointsBalance <= pointsBalanceMax.Value)
                 .WhereIf(!string.IsNullOrWhiteSpace(attendingSchool), e => e.Student.AttendingSchool.Contains(attendingSchool))
                 .WhereIf(processState.HasValue, e => e.Student.ProcessState == processState)
-                
+                .WhereIf(appUserId != null && appUserId != Guid.Empty, e => e.Student.AppUserId == appUserId)
                 .WhereIf(termId != null && termId != Guid.Empty, e => e.Term != null && e.Term.Id == termId)
                 .WhereIf(gradeId != null && gradeId != Guid.Empty, e => e.Grade != null && e.Grade.Id == gradeId)
                 .WhereIf(classId != null && classId != Guid.Empty, e => e.Class != null && e.Class.Id == classId)

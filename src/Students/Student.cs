@@ -57,6 +57,8 @@ public class Student : Entity<Guid>, IMultiTenant
 
     public virtual StudentProcessStatus ProcessState { get; set; }
 
+    public virtual Guid? AppUserId { get; set; }
+
     public virtual Guid? TermId { get; set; }
 
     public virtual Guid? GradeId { get; set; }

@@ -60,7 +60,7 @@ public class StudentRepositoryTests : SchoolTestBase
         var ann = await AddAsync(new Student
         {
             Name = "Ann", TermId = term.Id, GradeId = grade.Id, ClassId = @class.Id, ContactWayId = contactWay.Id,
-            SchoolUnitId = unit.Id, AgeId = age.Id, SchoolGradeId = schoolGrade.Id,
+            SchoolUnitId = unit.Id, AgeId = age.Id, SchoolGradeId = schoolGrade.Id, AppUserId = Guid.NewGuid(),
         });
         var bob = await AddAsync(new Student { Name = "Bob" });
         var repository = GetRequiredService<EfCoreStudentRepository>();
@@ -76,6 +76,7 @@ public class StudentRepositoryTests : SchoolTestBase
             await repository.GetCountAsync(schoolUnitId: unit.Id),
             await repository.GetCountAsync(ageId: age.Id),
             await repository.GetCountAsync(schoolGradeId: schoolGrade.Id),
+            await repository.GetCountAsync(appUserId: ann.AppUserId),
         };
         Assert.All(counts, count => Assert.Equal(1, count));
         Assert.Equal(bob.Id, Assert.Single(await repository.GetListWithNavigationPropertiesAsync(studentIds: new List<Guid> { bob.Id })).Student.Id);
