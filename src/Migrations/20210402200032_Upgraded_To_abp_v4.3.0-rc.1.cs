@@ -10,7 +10,7 @@ namespace Zaltavan.School.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // No file of this project shows a step of this upgrade, so Up holds none.
+
         }
     }
 }

@@ -14,8 +14,8 @@ namespace Zaltavan.School.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // CmsMenuItems belongs to the CMS kit module, whose table shape no file of this project
-            // shows, so Up holds no step for it.
+            // CmsMenuItems belongs to the CMS kit module, whose tables are not mapped here, so Up
+            // does not create it.
         }
 
         /// <inheritdoc />

@@ -24,7 +24,7 @@ namespace Zaltavan.School.Migrations
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             // The Cms*, Pay* tables and the CmsComments columns that Down names belong to framework
-            // modules whose shape no file of this project shows, so Up holds no step for them.
+            // modules whose tables are not mapped here, so Up does not create them.
             migrationBuilder.DropIndex(
                 name: "IX_SchoolFeatureValues_Name_ProviderName_ProviderKey",
                 table: "SchoolFeatureValues");

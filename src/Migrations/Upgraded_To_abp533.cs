@@ -12,7 +12,7 @@ namespace Zaltavan.School.Migrations
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             // The CMS kit and GDPR tables and the column that Down names belong to framework modules
-            // whose shape no file of this project shows, so Up holds no step for them.
+            // whose tables are not mapped here, so Up does not create them.
         }
 
         /// <summary>

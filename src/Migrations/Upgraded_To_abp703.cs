@@ -15,7 +15,7 @@ namespace Zaltavan.School.Migrations
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             // The feature and localization tables and the CmsPages column that Down names belong to
-            // framework modules whose shape no file of this project shows, so Up holds no step for them.
+            // framework modules whose tables are not mapped here, so Up does not create them.
         }
 
         /// <summary>

@@ -14,8 +14,8 @@ public partial class Upgraded_To_abp831 : Migration
     /// <inheritdoc />
     protected override void Up(MigrationBuilder migrationBuilder)
     {
-        // The CMS kit tables and columns that Down names belong to a framework module whose shape
-        // no file of this project shows, so Up holds no step for them.
+        // The CMS kit tables and columns that Down names belong to a framework module whose tables
+        // are not mapped here, so Up does not create them.
     }
 
     /// <inheritdoc />

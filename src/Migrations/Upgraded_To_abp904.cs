@@ -1,4 +1,3 @@
-#nullable disable
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Zaltavan.School.EntityFrameworkCore;
@@ -15,7 +14,7 @@ namespace Zaltavan.School.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // No file of this project shows a step of this upgrade, so Up holds none.
+
         }
     }
 }

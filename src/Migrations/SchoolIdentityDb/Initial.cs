@@ -14,8 +14,8 @@ namespace Zaltavan.School.Migrations.SchoolIdentityDb
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // The identity tables that Down names belong to the identity module, whose table shape no
-            // file of this project shows, so Up holds no step for them.
+            // The identity tables that Down names belong to the identity module, whose tables are not
+            // mapped here, so Up does not create them.
         }
 
         /// <inheritdoc />
