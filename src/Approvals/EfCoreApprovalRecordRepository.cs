@@ -44,13 +44,10 @@ namespace Zaltavan.School.Approvals
 
         protected virtual async Task<IQueryable<ApprovalRecordWithNavigationProperties>> GetQueryForNavigationPropertiesAsync()
         {
-            var approvalRecords = await GetDbSetAsync();
-            var approvers           = (await GetDbContextAsync()).Approvers;
-
             // Left join via DefaultIfEmpty: records whose ApproverId matches no approver are still
             // returned, with Approver null. An inner join would drop them from lists and counts.
-            return from approvalRecord in approvalRecords
-                   join approver in approvers on approvalRecord.ApproverId equals approver.Id into approverGroup
+            return from approvalRecord in (await GetDbSetAsync())
+                   join approver in (await GetDbContextAsync()).Approvers on approvalRecord.ApproverId equals approver.Id into approverGroup
                    from approver in approverGroup.DefaultIfEmpty()
                    select new ApprovalRecordWithNavigationProperties()
                    {

@@ -11,15 +11,6 @@ using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Domain.Repositories.EntityFrameworkCore;
 using Volo.Abp.EntityFrameworkCore;
 using Zaltavan.School.Students;
-using System.Collections.Generic;
-using Microsoft.EntityFrameworkCore;
-using System.Linq;
-using System.Threading.Tasks;
-using Volo.Abp.Domain.Repositories;
-using Volo.Abp.Domain.Repositories.EntityFrameworkCore;
-using Volo.Abp.EntityFrameworkCore;
-using Zaltavan.School.EntityFrameworkCore;
-using Zaltavan.School.Students;
 
 namespace Zaltavan.School.Approvals
 {
@@ -77,15 +68,14 @@ namespace Zaltavan.School.Approvals
             // This is a left join, so a request whose StudentId matches no student still appears,
             // with Student set to null. Because of this, the student filter in ApplyFilter must
             // check Student for null before it compares the id.
-            var query = from leaveSchool in (await GetDbSetAsync())
-                        join student in (await GetDbContextAsync()).Students on leaveSchool.StudentId equals student.Id into students
-                        from student in students.DefaultIfEmpty()
-                        select new LeaveSchoolWithNavigationProperties
-                        {
-                            LeaveSchool = leaveSchool,
-                            Student = student
-                        };
-            return query;
+            return from leaveSchool in (await GetDbSetAsync())
+                   join student in (await GetDbContextAsync()).Students on leaveSchool.StudentId equals student.Id into students
+                   from student in students.DefaultIfEmpty()
+                   select new LeaveSchoolWithNavigationProperties
+                   {
+                       LeaveSchool = leaveSchool,
+                       Student = student
+                   };
         }
 
         protected virtual IQueryable<LeaveSchoolWithNavigationProperties> ApplyFilter(

@@ -55,8 +55,8 @@ namespace Zaltavan.School.Salaries
                 displayName: displayName,
                 payUnitType: payUnitType,
                 payUnitCategoryId: payUnitCategoryId);
-            // Sorting is a dynamic LINQ string. The default passed true here presumably differs
-            // from the one for plain pay units because rows are nested under PayUnit.
+            // Sorting is a dynamic LINQ string over the joined shape, so property paths start at
+            // PayUnit; GetDefaultSorting(true) gives that prefixed default.
             query = query.OrderBy(string.IsNullOrWhiteSpace(sorting) ? PayUnitConsts.GetDefaultSorting(true) : sorting);
             // PageBy applies skip, then take. With the defaults of 0 and int.MaxValue every
             // matching row is returned.

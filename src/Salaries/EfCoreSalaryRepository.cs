@@ -33,8 +33,7 @@ namespace Zaltavan.School.Salaries
         /// </summary>
         public async Task<SalaryWithNavigationProperties> GetWithNavigationPropertiesAsync(Guid id, CancellationToken cancellationToken = default)
         {
-            // Returns null rather than throwing when no salary has this id, or when the caller
-            // cancels before a match is read.
+            // Returns null rather than throwing when no salary has this id.
             return await (await GetQueryForNavigationPropertiesAsync()).FirstOrDefaultAsync(e => e.Salary.Id == id, GetCancellationToken(cancellationToken));
         }
 

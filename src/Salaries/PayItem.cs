@@ -24,7 +24,7 @@ public class PayItem : Entity<Guid>, IMultiTenant
 
     public virtual Guid? PayUnitId { get; set; }
 
-    // Column from the Add_PayStructurePayUnitId_To_PayItem migration; not mapped in MCE.
+    // Column from the Add_PayStructurePayUnitId_To_PayItem migration, mapped by convention.
     public virtual Guid? PayStructurePayUnitId { get; set; }
 
     public virtual Salary Salary { get; set; }

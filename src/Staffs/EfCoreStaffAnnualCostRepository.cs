@@ -10,7 +10,6 @@ using Volo.Abp.Domain.Repositories.EntityFrameworkCore;
 using Volo.Abp.EntityFrameworkCore;
 using Zaltavan.School;
 using System.Linq.Expressions;
-using System.Collections.Generic;
 using Zaltavan.School.EntityFrameworkCore;
 
 
